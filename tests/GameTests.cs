@@ -16,6 +16,13 @@ namespace Tests {
             return player;
         }
 
+        private static void RunRight(Player player) {
+            for (int i = 0; i < 100; i++) {
+                player.dx = 0.1F;
+                player.Update(10);
+            }
+        }
+
         [Fact]
         public void LevelHasAnObjectForEveryTile() {
             Map map = new Map(new Texture("res/map.png"));
@@ -44,10 +51,7 @@ namespace Tests {
             Player player = Land("WWWWWWWW", "W      W", "W      W", "W      W", "W      W", "W     WW", "WWWWWWWW");
             Assert.Equal((true, 152F), (player.onGround, player.rect.Top));
 
-            for (int i = 0; i < 100; i++) {
-                player.dx = 0.1F;
-                player.Update(10);
-            }
+            RunRight(player);
             Assert.Equal(172F, player.rect.Left);
 
             player.dy = -0.4F;
@@ -64,10 +68,7 @@ namespace Tests {
             Player player = Land("WWWWWWWW", "W      W", "W      W", "W      W", "W      W", "W  C D W", "WWWWWWWW");
             Assert.Equal("W    D W", player.map.tileMap[5]);
 
-            for (int i = 0; i < 100; i++) {
-                player.dx = 0.1F;
-                player.Update(10);
-            }
+            RunRight(player);
             Assert.Equal("W      W", player.map.tileMap[5]);
         }
 
