@@ -19,8 +19,8 @@ namespace SFMLNetTest {
     internal class Program {
         private static void Main() {
             RenderWindow window = new RenderWindow(new VideoMode(800, 600, 32), "SFML.Net Game", Styles.Titlebar | Styles.Resize | Styles.Close);
-            window.Closed += (sender, e) => {((Window) window).Close();};
-            window.KeyPressed += (sender, e) => { if (e.Code == SFML.Window.Keyboard.Key.Escape) { ((Window) window).Close(); } };
+            window.Closed += (sender, e) => { window.Close(); };
+            window.KeyPressed += (sender, e) => { if (e.Code == SFML.Window.Keyboard.Key.Escape) { window.Close(); } };
 
             Map map = new Map(new Texture("res/map.png"));
             map.LoadTileMap(System.IO.File.ReadAllLines(@"res/map.txt"));
@@ -37,7 +37,7 @@ namespace SFMLNetTest {
 
             Stopwatch sw = new Stopwatch();
 
-            while (((Window) window).IsOpen()) {
+            while (window.IsOpen()) {
                 if (Keyboard.IsKeyPressed(Keyboard.Key.Left)) {
                     player.dx = -0.1F;
                     player.direction = Direction.Left;
@@ -79,8 +79,8 @@ namespace SFMLNetTest {
                 }
 
                 window.Draw(player.sprite);
-                ((Window) window).Display();
-                ((Window) window).DispatchEvents();
+                window.Display();
+                window.DispatchEvents();
             }
         }
     }

@@ -132,9 +132,9 @@ namespace SFML.Graphics {
         public void Clear(Color color) { sfRenderWindow_clear(CPointer, color); }
         public void Draw(Sprite sprite) { sfRenderWindow_drawSprite(CPointer, sprite.CPointer, IntPtr.Zero); }
         public void Draw(RectangleShape shape) { sfRenderWindow_drawRectangleShape(CPointer, shape.CPointer, IntPtr.Zero); }
-        public override void Close() { sfRenderWindow_close(CPointer); }
-        public override Boolean IsOpen() { return sfRenderWindow_isOpen(CPointer); }
-        public override void Display() { sfRenderWindow_display(CPointer); }
+        public void Close() { sfRenderWindow_close(CPointer); }
+        public Boolean IsOpen() { return sfRenderWindow_isOpen(CPointer); }
+        public void Display() { sfRenderWindow_display(CPointer); }
         protected override Boolean PollEvent(int[] e) { return sfRenderWindow_pollEvent(CPointer, e); }
 
         [DllImport("csfml-graphics")] static extern IntPtr sfRenderWindow_create(VideoMode mode, String title, Styles style, IntPtr settings);

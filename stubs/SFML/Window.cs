@@ -55,9 +55,6 @@ namespace SFML.Window {
         public event EventHandler Closed;
         public event EventHandler<KeyEventArgs> KeyPressed;
 
-        public abstract void Close();
-        public abstract Boolean IsOpen();
-        public abstract void Display();
         // Fills e with CSFML's sfEvent: e[0] is its type, e[1] a key event's code.
         protected abstract Boolean PollEvent(int[] e);
 
