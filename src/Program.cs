@@ -27,10 +27,9 @@ namespace SFMLNetTest {
 
             Player player = new Player(new Texture("res/fang.png"), map);
 
-            RectangleShape backShape = new RectangleShape(new Vector2f(4000, 4000));
-            backShape.Texture = new Texture("res/back.png");
-            backShape.TextureRect = new IntRect(0, 0, 1024, 683);
-            RectangleShape back = backShape;
+            RectangleShape back = new RectangleShape(new Vector2f(4000, 4000));
+            back.Texture = new Texture("res/back.png");
+            back.TextureRect = new IntRect(0, 0, 1024, 683);
 
             Music background = new Music("res/contra.ogg") {Loop = true, Volume = 20};
             background.Play();
