@@ -69,12 +69,12 @@ namespace SFMLPlatformerEngine {
 
                     if (map.tileMap[i][j] == 'C') {
                         map.tileMap[i] = map.tileMap[i].Remove(j, 1).Insert(j, " ");
-                        new Sound(new SFML.Audio.SoundBuffer("res/coin.wav")).Play();
+                        new Sound(new SoundBuffer("res/coin.wav")).Play();
                     }
 
                     if (map.tileMap[i][j] == 'D') {
                         map.tileMap[i] = map.tileMap[i].Remove(j, 1).Insert(j, " ");
-                        new Sound(new SFML.Audio.SoundBuffer("res/tada.wav")).Play();
+                        new Sound(new SoundBuffer("res/tada.wav")).Play();
                     }
                 }
             }

@@ -20,7 +20,7 @@ namespace SFMLNetTest {
         private static void Main() {
             RenderWindow window = new RenderWindow(new VideoMode(800, 600, 32), "SFML.Net Game", Styles.Titlebar | Styles.Resize | Styles.Close);
             window.Closed += (sender, e) => { window.Close(); };
-            window.KeyPressed += (sender, e) => { if (e.Code == SFML.Window.Keyboard.Key.Escape) { window.Close(); } };
+            window.KeyPressed += (sender, e) => { if (e.Code == Keyboard.Key.Escape) { window.Close(); } };
 
             Map map = new Map(new Texture("res/map.png"));
             map.LoadTileMap(System.IO.File.ReadAllLines(@"res/map.txt"));
