@@ -43,7 +43,7 @@ namespace SFMLPlatformerEngine {
             this.width = width;
             this.height = height;
 
-            deathLine = tileMap.Length * 32 + 100;
+            deathLine = tileMap.Length * tileSize + 100;
         }
     }
 }

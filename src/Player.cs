@@ -52,18 +52,18 @@ namespace SFMLPlatformerEngine {
 
         private void Collision(Direction dir) {
 
-            for (int i = (int)rect.Top / 32; i < (rect.Top + rect.Height) / 32; i++) {
-                for (int j = (int)rect.Left / 32; j < (rect.Left + rect.Width) / 32; j++) {
+            for (int i = (int)rect.Top / map.tileSize; i < (rect.Top + rect.Height) / map.tileSize; i++) {
+                for (int j = (int)rect.Left / map.tileSize; j < (rect.Left + rect.Width) / map.tileSize; j++) {
                     if (map.tileMap[i][j] == 'W') {
                         if ((dx > 0) && (dir == Direction.Horizontal)) 
-                            rect.Left = j * 32 - rect.Width;
+                            rect.Left = j * map.tileSize - rect.Width;
                         if ((dx < 0) && (dir == Direction.Horizontal)) 
-                            rect.Left = j * 32 + 32;
+                            rect.Left = j * map.tileSize + map.tileSize;
                         if ((dy > 0) && (dir == Direction.Vertical)) { 
-                            rect.Top = i * 32 - rect.Height; dy = 0; onGround = true;
+                            rect.Top = i * map.tileSize - rect.Height; dy = 0; onGround = true;
                         }
                         if ((dy < 0) && (dir == Direction.Vertical)) { 
-                            rect.Top = i * 32 + 32; dy = 0; 
+                            rect.Top = i * map.tileSize + map.tileSize; dy = 0; 
                         }
                     }
 

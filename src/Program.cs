@@ -71,7 +71,7 @@ namespace SFMLNetTest {
                 for (int i = 0; i < map.height; i++) {
                     for (int j = 0; j < map.width; j++) {
                         if (map.tileMap[i][j] != ' ') {
-                            map.objects[map.tileMap[i][j]].sprite.Position = new Vector2f(j * 32 - map.offsetX, i * 32 - map.offsetY);
+                            map.objects[map.tileMap[i][j]].sprite.Position = new Vector2f(j * map.tileSize - map.offsetX, i * map.tileSize - map.offsetY);
                             window.Draw(map.objects[map.tileMap[i][j]].sprite);
                         }
                     }
